@@ -45,6 +45,7 @@ public class BTFinalLevel : BTLevel
 		currentBall = Instantiate (Resources.Load ("Balls/RedBall"), StartingPoint.position, Quaternion.identity) as GameObject;
 		DataCentre.clearedCheckPoints = 0;
 		DataCentre.clearLevelStarEarned = 0;
+		DataCentre.LevelCompleteCoins = 0;
 		DataCentre.BallHurtLives = 3;
 		// Fired synchronously, so this level's own OnLevelStart runs now along with other
 		// subscribers.
@@ -80,8 +81,7 @@ public class BTFinalLevel : BTLevel
 	private void FinalResults ()
 	{
 		DataCentre.clearLevelStarEarned = 3;
-		// Example: currentLevel 4 gives 3*5 + 5*100 = 515, added to the running LevelCompleteCoins
-		// and then to Coins. Adding it to both counts the award twice.
+		// Example: currentLevel 4 gives 3*5 + 5*100 = 515, added to LevelCompleteCoins and to Coins.
 		DataCentre.LevelCompleteCoins += DataCentre.clearLevelStarEarned * (DataCentre.currentLevel + 1) + (DataCentre.currentLevel + 1) * 100;
 		DataCentre.Coins += DataCentre.LevelCompleteCoins;
 	}

@@ -103,6 +103,7 @@ public class BTHudBallSelection : MonoBehaviour
 
     void OnLevelRevive()
     {
+        lockButton = DataCentre.IntroTutorial;
     }
 
     void OnLevelFailed()

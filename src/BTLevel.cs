@@ -60,6 +60,7 @@ public class BTLevel : Level
 
         DataCentre.clearedCheckPoints = 0;
         DataCentre.clearLevelStarEarned = 0;
+        DataCentre.LevelCompleteCoins = 0;
         // The ball can be hurt three times; the third hit triggers LevelFailed.
         DataCentre.BallHurtLives = 3;
 
@@ -154,7 +155,7 @@ public class BTLevel : Level
         }
 
         // Reward is stars times level number plus 100 per level number, e.g. level index 4 with 2
-        // stars gives 2*5 + 5*100 = 510. Adds to LevelCompleteCoins rather than replacing it.
+        // stars gives 2*5 + 5*100 = 510.
         DataCentre.LevelCompleteCoins += (DataCentre.clearLevelStarEarned * (DataCentre.currentLevel + 1)) + ((DataCentre.currentLevel + 1) * 100);
         DataCentre.Coins += DataCentre.LevelCompleteCoins;
     }

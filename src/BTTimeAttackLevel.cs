@@ -54,6 +54,7 @@ public class BTTimeAttackLevel : BTLevel
 
         DataCentre.clearedCheckPoints = 0;
         DataCentre.clearLevelStarEarned = 0;
+        DataCentre.LevelCompleteCoins = 0;
         DataCentre.BallHurtLives = 3;
 
 

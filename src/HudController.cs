@@ -54,14 +54,11 @@ public class HudController : IMenuController {
 
     }
 
-    /// <summary>
-    /// Both callers end with every ToDeactive object inactive; val does not change the result.
-    /// </summary>
     private void ActivatorJunk(bool val)
     {
         for(int i = 0; i < ToDeactive.Length; i ++)
         {
-            ToDeactive[i].SetActive(false);
+            ToDeactive[i].SetActive(val);
         }
     }
     #endregion  MonoBehaviours Events

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PopupController : MonoBehaviour
+{
+    public void EnablePopup(GameObject popup)
+    {
+        popup.SetActive(true);
+    }
+}
