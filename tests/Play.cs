@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using Billing;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays a fresh scene built by the start's own code, driven by the start's commands.
+/// </summary>
+public static class Play
+{
+    public static void Fresh()
+    {
+        Host.Reset();
+        typeof(DataCentre).TypeInitializer.Invoke(null, null);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        AppStore.AnswerPaidInTest(false);
+        Scene.Build();
+    }
+
+    /// <summary>Runs the commands, one a line, and returns what they printed.</summary>
+    public static string Run(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            foreach (string line in lines)
+                Commands.Run(line);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    public static GameObject Find(string path)
+    {
+        return Commands.Find(path);
+    }
+
+    public static T Get<T>(string path)
+    {
+        return Commands.Find(path).GetComponent<T>();
+    }
+}
