@@ -551,9 +551,16 @@ namespace UnityEngine
             return contacts.FindIndex(p => (p.Key == a && p.Value == b) || (p.Key == b && p.Value == a));
         }
 
+        // A collider switched off, hidden or destroyed has no contacts left.
+        static void EndLostContacts()
+        {
+            contacts.RemoveAll(p => !Valid(p.Key) || !Valid(p.Value));
+        }
+
         /// <summary>The two colliders begin a contact: Enter messages to both objects.</summary>
         public static bool Touch(Collider2D a, Collider2D b)
         {
+            EndLostContacts();
             if (!Valid(a) || !Valid(b) || FindContact(a, b) >= 0)
                 return false;
             contacts.Add(new KeyValuePair<Collider2D, Collider2D>(a, b));
@@ -588,7 +595,7 @@ namespace UnityEngine
 
         static void StayContacts()
         {
-            contacts.RemoveAll(p => p.Key == null || p.Value == null);
+            EndLostContacts();
             foreach (KeyValuePair<Collider2D, Collider2D> p in contacts.ToArray())
                 if (Valid(p.Key) && Valid(p.Value) && (p.Key.isTrigger || p.Value.isTrigger))
                 {
@@ -599,7 +606,8 @@ namespace UnityEngine
 
         internal static bool IsTouching(Collider2D c)
         {
-            return Valid(c) && contacts.Exists(p => (p.Key == c && Valid(p.Value)) || (p.Value == c && Valid(p.Key)));
+            EndLostContacts();
+            return contacts.Exists(p => p.Key == c || p.Value == c);
         }
         #endregion
     }
