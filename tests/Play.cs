@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Billing;
 using UnityEngine;
 using Xunit;
@@ -11,10 +12,21 @@ using Xunit;
 /// </summary>
 public static class Play
 {
+    // A new player's DataCentre, taken before any test runs: the runtime does not run a type
+    // initializer twice, so each fresh scene puts these values back (arrays copied).
+    static readonly FieldInfo[] dataFields = typeof(DataCentre).GetFields();
+    static readonly object[] newPlayer = Array.ConvertAll(dataFields, f => Copy(f.GetValue(null)));
+
+    static object Copy(object value)
+    {
+        return value is Array array ? array.Clone() : value;
+    }
+
     public static void Fresh()
     {
         Host.Reset();
-        typeof(DataCentre).TypeInitializer.Invoke(null, null);
+        for (int i = 0; i < dataFields.Length; i++)
+            dataFields[i].SetValue(null, Copy(newPlayer[i]));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         AppStore.AnswerPaidInTest(false);
         Scene.Build();

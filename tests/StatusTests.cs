@@ -1,0 +1,154 @@
+using System.Linq;
+using Notifications;
+using UnityEngine;
+using Xunit;
+
+public class StatusTests
+{
+    static bool Active(string path)
+    {
+        return Play.Find(path).activeInHierarchy;
+    }
+
+    static string Text(string path)
+    {
+        return Play.Get<UILabel>(path).text;
+    }
+
+    [Fact]
+    public void ClaimingTheDailyGiftSchedulesTheNextAndGivesGemsASecondLater()
+    {
+        Play.Fresh();
+        Play.Run("set DataCentre.DailyGiftisReady true", "open DailyGift");
+
+        Assert.True(Active("GiftIntro"));
+        Assert.True(Active("ClaimButton"));
+        Assert.False(Active("OkayButton"));
+
+        Play.Run("call DailyGift BTDailyGiftMenuController.Claim", "step 49");
+
+        Assert.False(Active("GiftIntro"));
+        Assert.False(Active("ClaimButton"));
+        Assert.True(Active("GiftClaim"));
+        Assert.False(DataCentre.DailyGiftisReady);
+        Assert.NotEqual("", DataCentre.LastGiftingTime);
+        Notification next = LocalNotifications.Scheduled.Last();
+        Assert.Equal(24 * 3600000L + 5 * 60000L, next.DelayMilliseconds);
+        Assert.Equal("Daily Gift!", next.Title);
+        Assert.Equal(0, DataCentre.Gems);
+        Assert.False(Active("OkayButton"));
+
+        Play.Run("step 1");
+
+        Assert.InRange(DataCentre.Gems, 5, 20);
+        Assert.Equal("+" + DataCentre.Gems, Text("TotalReward"));
+        Assert.True(Active("Gifts"));
+        Assert.True(Active("OkayButton"));
+        Assert.False(Active("GiftClaim"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void StatusLabelsFollowThePlayersData()
+    {
+        Play.Fresh();
+        Play.Run("set DataCentre.Coins 1000", "set DataCentre.Gems 50", "set DataCentre.SelectedBall 0,4,3,2,1",
+            "call SessionManager/Ticker TickerController.set_Timer 125");
+        foreach (string status in new[] { "Coins", "Gems", "Lives", "LifeTicker", "Music", "Sound", "Login", "MyTeam", "BallUnlock" })
+            Play.Run("open " + status);
+        Play.Run("step 1");
+
+        Assert.Equal("20", Text("Coins"));
+        Assert.Equal("4", Text("Gems"));
+        Assert.Equal("5", Text("Lives"));
+        Assert.False(Active("InfiniteLives"));
+        Assert.Equal("02:05", Text("LifeTicker"));
+        Assert.True(Active("MusicOn"));
+        Assert.False(Active("MusicOff"));
+        Assert.True(Active("SoundOn"));
+        Assert.True(Active("LoginOn"));
+        Assert.False(Active("LoginOff"));
+        Assert.Equal(new[] { "Stoney", "Piranha", "Aqua", "Flash" },
+            new[] { 1, 2, 3, 4 }.Select(i => Play.Get<UISprite>("TeamBall" + i).spriteName));
+        Assert.True(Active("FlashLocked"));
+        Assert.False(Active("FlashUnlocked"));
+
+        Play.Run("step 200", "set DataCentre.LiveForever true", "set DataCentre.MusicOn false", "set DataCentre.SoundOn false",
+            "set DataCentre.unlockBall true,true,false,false,false", "step 1");
+
+        Assert.Equal("1000", Text("Coins"));
+        Assert.Equal("50", Text("Gems"));
+        Assert.Equal("", Text("Lives"));
+        Assert.True(Active("InfiniteLives"));
+        Assert.Equal("", Text("LifeTicker"));
+        Assert.True(Active("MusicOff"));
+        Assert.False(Active("MusicOn"));
+        Assert.True(Active("SoundOff"));
+        Assert.True(Active("FlashUnlocked"));
+        Assert.False(Active("FlashLocked"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ScriptSoundsComeFromTheClipsAndMusicStartsOnceAfterATenthOfASecond()
+    {
+        Play.Fresh();
+        string output = Play.Run("open MusicPlayer", "step 4");
+        Assert.DoesNotContain("Music:", output);
+
+        output = Play.Run("step 1", "close MusicPlayer", "open MusicPlayer", "step 10");
+        Assert.Equal(new[] { "Music: MenuMusic" }, output.Split('\n').Where(l => l.StartsWith("Music:")));
+
+        output = Play.Run("open Game", "step 5", "touch RedBall(Clone) Level1/Ground", "call Hud HudController.Jump",
+            "touch RedBall(Clone) Level1/Star1", "touch RedBall(Clone) Level1/CheckPoint1");
+
+        Assert.Matches("Sound: BallJump[12]", output);
+        Assert.Contains("Sound: CollectStar", output);
+        Assert.Contains("Sound: CheckPoint", output);
+        Assert.Contains("Sound: BallHappy", output);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void NoSoundPlaysWithSoundOffAndNoMusicWithMusicOff()
+    {
+        Play.Fresh();
+        string output = Play.Run("set DataCentre.SoundOn false", "set DataCentre.MusicOn false", "open MusicPlayer", "open Game",
+            "step 10", "touch RedBall(Clone) Level1/Ground", "call Hud HudController.Jump", "touch RedBall(Clone) Level1/Star1");
+
+        Assert.DoesNotContain("Sound:", output);
+        Assert.DoesNotContain("Music:", output);
+        Assert.True(Active("RedBall(Clone)/BigSmile"));
+
+        output = Play.Run("set DataCentre.MusicOn true", "close MusicPlayer", "open MusicPlayer", "step 5");
+        Assert.Contains("Music: MenuMusic", output);
+    }
+
+    [Fact]
+    public void TickerCountsDownEachSecondAndCompletesAtZero()
+    {
+        Play.Fresh();
+        TickerController ticker = Play.Get<TickerController>("SessionManager/Ticker");
+        int completed = 0;
+        ticker.OnCompleted.AddListener(() => completed++);
+        Play.Run("open LifeTicker", "call SessionManager/Ticker TickerController.set_Timer 62",
+            "call SessionManager/Ticker TickerController.StartTicker", "step 49");
+
+        Assert.Equal(62, ticker.Timer);
+        Play.Run("step 1");
+        Assert.Equal(61, ticker.Timer);
+        Play.Run("step 1");
+        Assert.Equal("01:01", Text("LifeTicker"));
+
+        Play.Run("step 3048");
+        Assert.Equal(1, ticker.Timer);
+        Assert.Equal(0, completed);
+        Play.Run("step 1");
+        Assert.Equal(0, ticker.Timer);
+        Assert.Equal(1, completed);
+
+        Play.Run("call SessionManager/Ticker TickerController.StartTicker");
+        Assert.Equal(2, completed);
+        Assert.Empty(Host.Errors);
+    }
+}
