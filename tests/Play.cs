@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Billing;
 using UnityEngine;
 using Xunit;
@@ -11,10 +13,16 @@ using Xunit;
 /// </summary>
 public static class Play
 {
+    // A new player's DataCentre, kept at the first Fresh: invoking a type initializer again does
+    // not run it on .NET.
+    static readonly FieldInfo[] data = typeof(DataCentre).GetFields();
+    static readonly object[] newPlayer = data.Select(f => f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null)).ToArray();
+
     public static void Fresh()
     {
         Host.Reset();
-        typeof(DataCentre).TypeInitializer.Invoke(null, null);
+        for (int i = 0; i < data.Length; i++)
+            data[i].SetValue(null, newPlayer[i] is Array a ? a.Clone() : newPlayer[i]);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         AppStore.AnswerPaidInTest(false);
         Scene.Build();
