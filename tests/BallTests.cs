@@ -76,6 +76,7 @@ public class BallTests
             int raised = 0;
             GameManager.Instance.EventsController.Subscribe(EventTye.Player, "SpecialPower", () => raised++);
             string call = "call " + ball + " " + m.move;
+            // Only Aqua's move needs the Liquid; the others only pass through it.
             Play.Run("touch " + ball + " Liquid", call, "step 1");
             Assert.Equal(1, raised);
             Assert.True(DataCentre.SpecailPowerPressed);
