@@ -166,6 +166,12 @@ public static class Commands
             return ToArray(text.Split(',').Select(s => Parse(s, type.GetElementType())), type.GetElementType());
         if (type.IsEnum)
             return Enum.Parse(type, text);
+        if (type == typeof(Vector2) || type == typeof(Vector3))
+        {
+            float[] v = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+            Vector3 vector = new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+            return type == typeof(Vector2) ? (Vector2)vector : (object)vector;
+        }
         if (type == typeof(GameObject))
             return Find(text);
         if (typeof(Component).IsAssignableFrom(type))

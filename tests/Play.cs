@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Billing;
 using UnityEngine;
 using Xunit;
@@ -11,10 +14,19 @@ using Xunit;
 /// </summary>
 public static class Play
 {
+    // A new player's DataCentre, as the process began: a type initializer does not run twice.
+    static readonly Dictionary<FieldInfo, object> NewPlayer = typeof(DataCentre).GetFields().ToDictionary(f => f, f => Copy(f.GetValue(null)));
+
+    static object Copy(object value)
+    {
+        return value is Array array ? array.Clone() : value;
+    }
+
     public static void Fresh()
     {
         Host.Reset();
-        typeof(DataCentre).TypeInitializer.Invoke(null, null);
+        foreach (KeyValuePair<FieldInfo, object> field in NewPlayer)
+            field.Key.SetValue(null, Copy(field.Value));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         AppStore.AnswerPaidInTest(false);
         Scene.Build();
