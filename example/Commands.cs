@@ -32,6 +32,11 @@ public static class Commands
         {
             Console.WriteLine(e.Message);
         }
+        catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException
+            || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("cannot read a value of: " + line.Trim());
+        }
     }
 
     class CommandException : Exception

@@ -24,10 +24,11 @@ public class StartTests
     {
         Play.Fresh();
 
-        string output = Play.Run("# a comment", "fly away", "open Nowhere", "call Hud HudController.Fly", "open Coins");
+        string output = Play.Run("# a comment", "fly away", "open Nowhere", "call Hud HudController.Fly", "set DataCentre.Coins many",
+            "open Coins");
 
-        Assert.Equal(new[] { "unknown command: fly away", "nothing is named Nowhere", "no HudController.Fly taking 0 arguments" },
-            output.Trim().Split('\n'));
+        Assert.Equal(new[] { "unknown command: fly away", "nothing is named Nowhere", "no HudController.Fly taking 0 arguments",
+            "cannot read a value of: set DataCentre.Coins many" }, output.Trim().Split('\n'));
         Assert.True(Play.Find("Coins").activeInHierarchy);
     }
 
