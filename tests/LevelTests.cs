@@ -73,6 +73,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void ASecondCompletedLevelPaysOnlyItsOwnAwardAndClosingTheHudBringsBackWhatItHid()
+    {
+        Play.Fresh();
+        Play.Run("open Game", "step 1", "touch RedBall(Clone) Finish", "step 30");
+        Assert.False(Play.Find("MenuBackground").activeSelf);
+        Play.Run("close Game");
+        Assert.True(Play.Find("MenuBackground").activeSelf);
+
+        Play.Run("open Game", "step 1", "part RedBall(Clone) Finish", "touch RedBall(Clone) Finish", "step 30");
+        Assert.Equal((100, 200), (DataCentre.LevelCompleteCoins, DataCentre.Coins));
+    }
+
+    [Fact]
     public void ThreeStarsNeedEveryStarTwoHalfAndOneAQuarter()
     {
         var cases = new (int total, int collected, int stars)[] { (3, 3, 3), (4, 3, 2), (4, 2, 2), (4, 1, 1), (5, 1, 0) };

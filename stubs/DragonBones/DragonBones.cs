@@ -36,7 +36,7 @@ namespace DragonBones
             float length;
             armature.ClipLengths.TryGetValue(animationName ?? "", out length);
             Debug.Log(armature.name + " armature plays " + animationName + (playTimes < 0 ? " looped" : " x" + playTimes));
-            return new AnimationState { name = animationName, _duration = length, totalTime = length };
+            return new AnimationState { _duration = length, totalTime = length };
         }
 
         public void Stop(string animationName = null)
@@ -47,7 +47,6 @@ namespace DragonBones
 
     public class AnimationState
     {
-        public string name;
         public float _duration;
         public float totalTime;
     }

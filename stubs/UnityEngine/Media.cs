@@ -46,11 +46,6 @@ namespace UnityEngine
         {
             Debug.Log("Sound: " + oneShot.name);
         }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
     }
 
     /// <summary>The sign-in service's stand-in: the local user signs in at once.</summary>

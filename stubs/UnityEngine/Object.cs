@@ -85,10 +85,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -198,11 +194,6 @@ namespace UnityEngine
         {
             return owner.GetComponent<T>();
         }
-
-        public T GetComponentInChildren<T>()
-        {
-            return owner.GetComponentInChildren<T>();
-        }
     }
 
     public class Behaviour : Component
@@ -216,8 +207,6 @@ namespace UnityEngine
             get { return isEnabled; }
             set { isEnabled = value; Host.Refresh(this); }
         }
-
-        public bool isActiveAndEnabled { get { return live; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -266,11 +255,7 @@ namespace UnityEngine
         [NonSerialized] Transform parentTransform;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent { get { return parentTransform; } }
 
         public Vector3 position
         {
