@@ -28,14 +28,14 @@ namespace DragonBones
             this.armature = armature;
         }
 
-        /// <summary>A null name plays the last clip again.</summary>
+        /// <summary>A null name plays the last clip again; playTimes 0 loops, -1 keeps the clip's own.</summary>
         public AnimationState Play(string animationName = null, int playTimes = -1)
         {
             animationName = animationName ?? lastClip;
             lastClip = animationName;
             float length;
             armature.ClipLengths.TryGetValue(animationName ?? "", out length);
-            Debug.Log(armature.name + " armature plays " + animationName + (playTimes < 0 ? " looped" : " x" + playTimes));
+            Debug.Log(armature.name + " armature plays " + animationName + (playTimes == 0 ? " looped" : playTimes > 0 ? " x" + playTimes : ""));
             return new AnimationState { _duration = length, totalTime = length };
         }
 
