@@ -8,11 +8,6 @@ public class AdsTests
     // Start runs on the first frame and the first poll 10 s later; its ads answer on the next frame.
     const string UntilAdsLoaded = "step 502";
 
-    static bool Active(string path)
-    {
-        return Play.Find(path).activeInHierarchy;
-    }
-
     static bool Interactable(string path)
     {
         return Play.Get<Button>(path).interactable;
@@ -25,20 +20,20 @@ public class AdsTests
         string output = Play.Run("open GetGems", "open Video", "step 1", "call GetGems GetGemController.WatchVideo", "step 1");
 
         Assert.Equal(0, DataCentre.Gems);
-        Assert.False(Active("PlusOne"));
-        Assert.True(Active("VideoNotAvailable"));
+        Assert.False(Play.Active("PlusOne"));
+        Assert.True(Play.Active("VideoNotAvailable"));
         Assert.DoesNotContain("starts", output);
 
         Play.Run(UntilAdsLoaded);
-        Assert.True(Active("VideoAvailable"));
-        Assert.False(Active("VideoNotAvailable"));
+        Assert.True(Play.Active("VideoAvailable"));
+        Assert.False(Play.Active("VideoNotAvailable"));
 
         output = Play.Run("call GetGems GetGemController.WatchVideo", "step 1");
 
         Assert.Contains("Fyber: REWARDED_VIDEO ad starts", output);
         Assert.Equal(1, DataCentre.Gems);
-        Assert.True(Active("PlusOne"));
-        Assert.True(Active("VideoNotAvailable"));
+        Assert.True(Play.Active("PlusOne"));
+        Assert.True(Play.Active("VideoNotAvailable"));
         Assert.Empty(Host.Errors);
     }
 

@@ -6,21 +6,16 @@ public class BallSwitchTests
 {
     const string Select = "call BallSelection BTHudBallSelection.SelectNewBall ";
 
-    static bool Exists(string path)
-    {
-        return !Play.Run("show " + path).StartsWith("nothing");
-    }
-
     [Fact]
     public void SelectingAnUnlockedBallPutsItWhereTheOldOneWasAndSwapsThePanels()
     {
         Play.Fresh();
         Play.Run("open Game", "step 5", "touch RedBall(Clone) NeedFlash", "step 10");
         Assert.NotEqual(Color.white, Play.Get<UIButton>("FlashPanel").defaultColor);
-        Assert.False(Exists("NeedFlash"));
+        Assert.False(Play.Exists("NeedFlash"));
 
         Play.Run(Select + "1", "step 30");
-        Assert.False(Exists("Flash(Clone)"));
+        Assert.False(Play.Exists("Flash(Clone)"));
 
         Play.Run("touch RedBall(Clone) UnlockFlash", "call Hud HudController.RightPressed", "step 20");
         Assert.True(DataCentre.unlockBall[1]);
@@ -50,21 +45,21 @@ public class BallSwitchTests
         Play.Fresh();
         Play.Run("set DataCentre.unlockBall true,true,true,false,false", "open Game", "step 5");
         Play.Run(Select + "3", Select + "1", "step 5", Select + "2", "step 1");
-        Assert.False(Exists("Piranha(Clone)"));
+        Assert.False(Play.Exists("Piranha(Clone)"));
         Assert.Equal(1, DataCentre.currentBallID);
         Play.Run("step 20", Select + "2", "step 1");
         Assert.Equal(2, DataCentre.currentBallID);
-        Assert.True(Exists("Aqua(Clone)"));
+        Assert.True(Play.Exists("Aqua(Clone)"));
 
         Play.Fresh();
         Play.Run("set DataCentre.unlockBall true,true,true,false,false", "set DataCentre.IntroTutorial true", "open Game", "step 5");
         Play.Run(Select + "1", "step 1", Select + "0", "step 1");
         Assert.Equal(0, DataCentre.currentBallID);
-        Assert.False(Exists("Flash(Clone)"));
-        Assert.True(Exists("RedBall(Clone)"));
+        Assert.False(Play.Exists("Flash(Clone)"));
+        Assert.True(Play.Exists("RedBall(Clone)"));
         Play.Run("step 30", Select + "2", "step 30");
         Assert.Equal(0, DataCentre.currentBallID);
-        Assert.False(Exists("Aqua(Clone)"));
+        Assert.False(Play.Exists("Aqua(Clone)"));
     }
 
     [Fact]
@@ -80,7 +75,7 @@ public class BallSwitchTests
         Assert.Equal("Flash(Clone)", Play.Get<ProCamera2D>("Camera").CameraTargets[0].TargetTransform.name);
 
         Play.Run("touch Flash(Clone) BossCamera", Select + "2", "step 30");
-        Assert.True(Exists("Aqua(Clone)"));
+        Assert.True(Play.Exists("Aqua(Clone)"));
         Assert.Equal("ArenaCenter", Play.Get<ProCamera2D>("Camera").CameraTargets[0].TargetTransform.name);
     }
 }

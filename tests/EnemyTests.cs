@@ -4,11 +4,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    static float X(string path)
-    {
-        return Play.Find(path).transform.position.x;
-    }
-
     static Vector2 Velocity(string path)
     {
         return Play.Get<Rigidbody2D>(path).velocity;
@@ -27,11 +22,11 @@ public class EnemyTests
         Assert.True(Play.Find("RedBall(Clone)/Surprise").activeSelf);
         Assert.Equal(-24, Velocity("RedBall(Clone)").x, 3);
 
-        float simple = X("SimpleBody"), helmet = X("HelmetBody");
+        float simple = Play.X("SimpleBody"), helmet = Play.X("HelmetBody");
         void Patrolled(float moved)
         {
-            Assert.Equal(simple - moved, X("SimpleBody"), 3);
-            Assert.Equal(helmet - moved, X("HelmetBody"), 3);
+            Assert.Equal(simple - moved, Play.X("SimpleBody"), 3);
+            Assert.Equal(helmet - moved, Play.X("HelmetBody"), 3);
         }
         Play.Run("step 20");
         Patrolled(0.2f);
@@ -70,7 +65,7 @@ public class EnemyTests
             "touch RedBall(Clone) SimpleBody");
         Assert.Equal(2, DataCentre.BallHurtLives);
 
-        Play.Find("RedBall(Clone)").transform.position = new Vector3(X("SimpleBody") + 1, 1, 0);
+        Play.Find("RedBall(Clone)").transform.position = new Vector3(Play.X("SimpleBody") + 1, 1, 0);
         Play.Run("part RedBall(Clone) SimpleBody", "step 1", "touch RedBall(Clone) SimpleBody");
         Assert.Equal(1, DataCentre.BallHurtLives);
         Assert.Equal(24, Velocity("RedBall(Clone)").x, 3);

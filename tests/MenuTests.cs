@@ -5,11 +5,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static bool Active(string path)
-    {
-        return Play.Find(path).activeInHierarchy;
-    }
-
     [Fact]
     public void BallMenuSelectShowsUseOrBuyAndBuyingUnlocksTheBall()
     {
@@ -18,25 +13,25 @@ public class MenuTests
 
         Play.Run("open BallMenu", "step 1", "call FlashTile BTBallMenuBallController.Select", "step 1");
 
-        Assert.True(Active("FlashBuy"));
-        Assert.False(Active("FlashUse"));
+        Assert.True(Play.Active("FlashBuy"));
+        Assert.False(Play.Active("FlashUse"));
         Assert.Equal(215 / 255f, Play.Get<UISprite>("AquaSprite").alpha, 3);
-        Assert.True(Active("AquaLock"));
-        Assert.False(Active("RedBallLock"));
+        Assert.True(Play.Active("AquaLock"));
+        Assert.False(Play.Active("RedBallLock"));
 
         Play.Run("call BallMenu BallMenuController.BuyBallCoins 500 1", "set DataCentre.Coins 600",
             "call BallMenu BallMenuController.BuyBallCoins 500 1", "step 1");
 
-        Assert.True(Active("OutOfCoins"));
+        Assert.True(Play.Active("OutOfCoins"));
         Assert.True(DataCentre.unlockBall[1]);
         Assert.Equal(100, DataCentre.Coins);
-        Assert.True(Active("FlashUse"));
+        Assert.True(Play.Active("FlashUse"));
 
         Play.Run("call RedBallTile BTBallMenuBallController.Select", "step 1");
 
-        Assert.False(Active("FlashSelected"));
-        Assert.True(Active("RedBallUse"));
-        Assert.False(Active("FlashLock"));
+        Assert.False(Play.Active("FlashSelected"));
+        Assert.True(Play.Active("RedBallUse"));
+        Assert.False(Play.Active("FlashLock"));
         Assert.Equal(new[] { "design Open - Balls Menu", "design Buy Ball Flash" }, GameAnalytics.Events.Skip(events));
         Assert.Empty(Host.Errors);
     }
@@ -52,8 +47,8 @@ public class MenuTests
         Assert.Equal(0, DataCentre.Coins);
         Assert.False(DataCentre.unlockBall[3]);
         Assert.Equal(9, DataCentre.Gems);
-        Assert.True(Active("OutOfGems"));
-        Assert.False(Active("OutOfCoins"));
+        Assert.True(Play.Active("OutOfGems"));
+        Assert.False(Play.Active("OutOfCoins"));
 
         Play.Run("set DataCentre.Gems 10", "call BallMenu BallMenuController.BuyBallGems 10 3");
 
@@ -67,7 +62,7 @@ public class MenuTests
         Play.Fresh();
         Play.Run("open EpisodeSelection", "step 1", "call EpisodeSelection EpisodeSelectionController.Next", "step 74");
 
-        Assert.False(Active("Effects2"));
+        Assert.False(Play.Active("Effects2"));
         Assert.Equal(0, Play.Find("Episode2").transform.localPosition.x, 2);
         Assert.Equal(-10, Play.Find("Episode1").transform.localPosition.x, 2);
         Assert.True(Play.Find("Episode2").transform.localScale.x > 0.9f);
@@ -75,41 +70,41 @@ public class MenuTests
 
         Play.Run("step 1", "call EpisodeSelection EpisodeSelectionController.SelectedEpisode 2");
 
-        Assert.True(Active("Effects2"));
+        Assert.True(Play.Active("Effects2"));
         Assert.Equal(2, DataCentre.currentEpisode);
 
         Play.Run("call EpisodeSelection EpisodeSelectionController.SwitchNextMenu BallMenu");
 
-        Assert.False(Active("Effects2"));
-        Assert.False(Active("EpisodeButtons"));
+        Assert.False(Play.Active("Effects2"));
+        Assert.False(Play.Active("EpisodeButtons"));
 
         Play.Run("call BallMenu BallMenuController.SwitchPreviousMenu", "step 74");
 
-        Assert.False(Active("BallMenu"));
-        Assert.True(Active("EpisodeButtons"));
-        Assert.False(Active("Effects2"));
+        Assert.False(Play.Active("BallMenu"));
+        Assert.True(Play.Active("EpisodeButtons"));
+        Assert.False(Play.Active("Effects2"));
         Play.Run("step 1");
-        Assert.True(Active("Effects2"));
+        Assert.True(Play.Active("Effects2"));
 
         Play.Run("set DataCentre.UnlockLevels 1,1,1", "set DataCentre.StarEarned 2,0,0,0", "open LevelSelection", "step 24");
 
-        Assert.True(Active("LevelPanel1"));
-        Assert.False(Active("Lock1"));
-        Assert.True(Active("Lock2"));
+        Assert.True(Play.Active("LevelPanel1"));
+        Assert.False(Play.Active("Lock1"));
+        Assert.True(Play.Active("Lock2"));
         Assert.Equal(190 / 255f, Play.Get<UISprite>("LevelButton2").alpha, 3);
-        Assert.False(Active("Stars1/EarnedStar1"));
+        Assert.False(Play.Active("Stars1/EarnedStar1"));
         Play.Run("step 1");
-        Assert.True(Active("Stars1/EarnedStar1"));
-        Assert.False(Active("Stars1/EarnedStar2"));
+        Assert.True(Play.Active("Stars1/EarnedStar1"));
+        Assert.False(Play.Active("Stars1/EarnedStar2"));
         Play.Run("step 20");
-        Assert.True(Active("Stars1/EarnedStar2"));
+        Assert.True(Play.Active("Stars1/EarnedStar2"));
         Play.Run("step 20");
-        Assert.False(Active("Stars1/EarnedStar3"));
+        Assert.False(Play.Active("Stars1/EarnedStar3"));
 
         Play.Run("call LevelSelection LevelSelectionSubMenuController.Next");
 
-        Assert.True(Active("LevelPanel2"));
-        Assert.False(Active("LevelPanel1"));
+        Assert.True(Play.Active("LevelPanel2"));
+        Assert.False(Play.Active("LevelPanel1"));
         Assert.Empty(Host.Errors);
     }
 
@@ -119,19 +114,19 @@ public class MenuTests
         Play.Fresh();
         Play.Run("open EpisodeSelection", "call EpisodeSelection EpisodeSelectionController.Previous", "step 75");
 
-        Assert.True(Active("Effects3"));
+        Assert.True(Play.Active("Effects3"));
         Assert.Equal(0, Play.Find("Episode3").transform.localPosition.x, 2);
         Assert.Equal(10, Play.Find("Episode1").transform.localPosition.x, 2);
 
         Play.Run("call EpisodeSelection EpisodeSelectionController.Next", "step 75");
 
-        Assert.True(Active("Effects1"));
-        Assert.False(Active("Effects3"));
+        Assert.True(Play.Active("Effects1"));
+        Assert.False(Play.Active("Effects3"));
 
         Play.Run("open LevelSelection", "call LevelSelection LevelSelectionSubMenuController.Previous");
-        Assert.True(Active("LevelPanel2"));
+        Assert.True(Play.Active("LevelPanel2"));
         Play.Run("call LevelSelection LevelSelectionSubMenuController.Next");
-        Assert.True(Active("LevelPanel1"));
-        Assert.False(Active("LevelPanel2"));
+        Assert.True(Play.Active("LevelPanel1"));
+        Assert.False(Play.Active("LevelPanel2"));
     }
 }

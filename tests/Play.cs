@@ -59,4 +59,25 @@ public static class Play
     {
         return Commands.Find(path).GetComponent<T>();
     }
+
+    public static bool Active(string path)
+    {
+        return Find(path).activeInHierarchy;
+    }
+
+    public static string Text(string path)
+    {
+        return Get<UILabel>(path).text;
+    }
+
+    public static float X(string path)
+    {
+        return Find(path).transform.position.x;
+    }
+
+    /// <summary>False once the object is destroyed.</summary>
+    public static bool Exists(string path)
+    {
+        return !Run("show " + path).StartsWith("nothing");
+    }
 }

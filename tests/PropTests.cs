@@ -6,16 +6,6 @@ using Xunit;
 
 public class PropTests
 {
-    static bool Exists(string path)
-    {
-        return !Play.Run("show " + path).StartsWith("nothing");
-    }
-
-    static float X(string path)
-    {
-        return Play.Find(path).transform.position.x;
-    }
-
     [Fact]
     public void EachPropOfTheLevelDoesItsWorkWhenTheBallComes()
     {
@@ -28,11 +18,11 @@ public class PropTests
         Assert.Equal(new[] { true, false, false }, new[] { 0, 1, 2 }.Select(i => Play.Get<Rigidbody2D>("RopeSegment" + i).isKinematic));
         Assert.Equal(new[] { true, false, false }, new[] { 0, 1, 2 }.Select(i => Play.Get<Collider2D>("RopeSegment" + i).enabled));
         Play.Run("step 50");
-        Assert.Equal(new[] { true, false, false }, new[] { 0, 1, 2 }.Select(i => Exists("RopeSegment" + i)));
+        Assert.Equal(new[] { true, false, false }, new[] { 0, 1, 2 }.Select(i => Play.Exists("RopeSegment" + i)));
 
         Play.Run("touch RedBall(Clone) CartBody", "step 10");
         Assert.True(Play.Get<BTObjectRotate>("WheelFront").enabled);
-        Assert.True(X("Cart") > 85);
+        Assert.True(Play.X("Cart") > 85);
 
         Play.Run("touch RedBall(Clone) KinematicSwitch", "call Hud HudController.GamePause");
         Assert.True(Play.Get<Rigidbody2D>("Log").isKinematic);
@@ -44,11 +34,11 @@ public class PropTests
         Play.Run("touch RedBall(Clone) ComponentSwitch", "touch RedBall(Clone) ComponentSwitchAll", "step 1");
         Assert.True(Play.Get<BTObjectRotate>("Windmill").enabled);
         Assert.True(Play.Get<BTObjectRotate>("Fan").enabled);
-        Assert.False(Exists("ComponentSwitchAll"));
+        Assert.False(Play.Exists("ComponentSwitchAll"));
 
         string photo = Play.Run("touch RedBall(Clone) Photo", "step 50");
         Assert.True(File.Exists(photo.Substring(photo.IndexOf("Screenshot: ") + 12).Trim()));
-        Assert.False(Exists("Photo"));
+        Assert.False(Play.Exists("Photo"));
 
         Assert.Contains("Social: achievement ACHIEVEMENT_LEVEL1_EXPLORER at 100%", Play.Run("touch RedBall(Clone) Achievement"));
         Assert.Contains("Sound: BallSurprise", Play.Run("touch RedBall(Clone) Gate"));
@@ -63,9 +53,9 @@ public class PropTests
 
         // The stone breaks under a special move only.
         Play.Run("call BallSelection BTHudBallSelection.SelectNewBall 4", "step 1", "touch Stoney(Clone) Stone", "step 5");
-        Assert.True(Exists("StoneWhole"));
+        Assert.True(Play.Exists("StoneWhole"));
         Assert.Contains("Sound: StoneBreak", Play.Run("call Stoney(Clone) Stoney.StonySpecialMove", "step 1"));
-        Assert.False(Exists("StoneWhole"));
+        Assert.False(Play.Exists("StoneWhole"));
         Assert.True(Play.Find("StoneBroken").activeSelf);
         Assert.Empty(Host.Errors);
     }
@@ -75,17 +65,17 @@ public class PropTests
     {
         Play.Fresh();
         Play.Run("open Game", "step 5", "touch RedBall(Clone) CartBody", "step 200");
-        Assert.InRange(X("Cart"), 90, 90.051f);
+        Assert.InRange(Play.X("Cart"), 90, 90.051f);
         Assert.False(Play.Get<BTObjectRotate>("WheelFront").enabled);
 
         Play.Fresh();
         Play.Run("open Game", "step 5", "set CartBody BtRailMover.XForce -1", "set CartEnd Transform.localPosition 80,0.5",
             "touch RedBall(Clone) CartBody", "step 200");
-        Assert.InRange(X("Cart"), 79.949f, 80);
+        Assert.InRange(Play.X("Cart"), 79.949f, 80);
 
         Play.Fresh();
         Play.Run("open Game", "step 5", "set CartEnd Transform.localPosition 80,0.5", "touch RedBall(Clone) CartBody", "step 10");
-        Assert.Equal(85, X("Cart"));
+        Assert.Equal(85, Play.X("Cart"));
         Assert.False(Play.Get<BTObjectRotate>("WheelFront").enabled);
     }
 
@@ -114,10 +104,10 @@ public class PropTests
 
         Play.Run("step 30", "call BallSelection BTHudBallSelection.SelectNewBall 0", "step 1",
             "touch RedBall(Clone) RopeSegment2", "step 60", "touch RedBall(Clone) RopeSegment0", "step 1");
-        Assert.False(Exists("RopeSegment2"));
+        Assert.False(Play.Exists("RopeSegment2"));
         Assert.False(Play.Get<Collider2D>("RopeSegment1").enabled);
         Play.Run("step 60");
-        Assert.False(Exists("RopeSegment0"));
+        Assert.False(Play.Exists("RopeSegment0"));
         Assert.Empty(Host.Errors);
     }
 
@@ -140,20 +130,20 @@ public class PropTests
         Play.Fresh();
         Play.Run("open Game", "step 5");
         string[] tiles = { "Tile1", "Tile2", "Tile3" };
-        float[] before = Array.ConvertAll(tiles, X);
+        float[] before = Array.ConvertAll(tiles, Play.X);
         Play.Run("call Hud HudController.RightPressed", "step 3");
-        Assert.Equal(before, Array.ConvertAll(tiles, X));
-        Assert.True(X("Layer") < 0);
+        Assert.Equal(before, Array.ConvertAll(tiles, Play.X));
+        Assert.True(Play.X("Layer") < 0);
 
         Play.Run("step 50");
-        float[] moved = Array.ConvertAll(tiles, X);
+        float[] moved = Array.ConvertAll(tiles, Play.X);
         Assert.All(Enumerable.Range(0, 3), i => Assert.True(moved[i] < before[i]));
 
         Play.Run("step 300");
-        float[] after = Array.ConvertAll(tiles, X);
+        float[] after = Array.ConvertAll(tiles, Play.X);
         Assert.Contains(Enumerable.Range(0, 3), i => after[i] > moved[i]);
         Assert.All(after, x => Assert.InRange(x, -19, 19 + 12.7f));
-        Assert.Equal(-5, X("Layer"));
+        Assert.Equal(-5, Play.X("Layer"));
         Assert.Empty(Host.Errors);
     }
 }

@@ -11,11 +11,6 @@ public class ReviveAndPauseTests
         "touch RedBall(Clone) SimpleBody", "part RedBall(Clone) SimpleBody", "step 30",
     };
 
-    static float X(string path)
-    {
-        return Play.Find(path).transform.position.x;
-    }
-
     [Fact]
     public void ReviveGivesANewBallAtTheLastCheckpointAndPutsTheLevelBack()
     {
@@ -34,7 +29,7 @@ public class ReviveAndPauseTests
         Assert.Equal(0, DataCentre.currentBallID);
 
         Play.Run("call LevelFailed/Revive BTEventEmmiter.TriggerEvent", "call LevelFailed CrashMenuController.SwitchPreviousMenu");
-        float cartX = X("Cart");
+        float cartX = Play.X("Cart");
         Play.Run("step 30");
 
         GameObject ball = Play.Find("RedBall(Clone)");
@@ -46,13 +41,13 @@ public class ReviveAndPauseTests
         Assert.Equal(new Vector3(111, 3, 0), Play.Find("Swing").transform.position);
         Assert.Equal(Vector2.zero, Play.Get<Rigidbody2D>("Swing").velocity);
         Assert.Equal(new Vector3(109, 3, 0), Play.Find("Barrel(Clone)").transform.position);
-        Assert.Equal(cartX, X("Cart"));
+        Assert.Equal(cartX, Play.X("Cart"));
         Assert.False(Play.Get<BTObjectRotate>("WheelBack").enabled);
 
         // The cart rolls on at the next contact, the HUD moves the new ball, the finish and the switch work.
         Play.Run("touch RedBall(Clone) CartBody", "call Hud HudController.RightPressed", "step 10");
-        Assert.True(X("Cart") > cartX);
-        Assert.True(X("RedBall(Clone)") > 40);
+        Assert.True(Play.X("Cart") > cartX);
+        Assert.True(Play.X("RedBall(Clone)") > 40);
         string output = Play.Run("call BallSelection BTHudBallSelection.SelectNewBall 1", "step 1", "touch Flash(Clone) Level1/Finish");
         Assert.Contains("progression Complete", output);
         Assert.Empty(Host.Errors);
@@ -66,11 +61,11 @@ public class ReviveAndPauseTests
             "call Hud HudController.GamePause", "step 10");
         Assert.True(Play.Find("PauseMenu").activeSelf);
         string[] moving = { "RedBall(Clone)", "SimpleBody", "HelmetBody", "Cart" };
-        float[] stood = System.Array.ConvertAll(moving, X);
+        float[] stood = System.Array.ConvertAll(moving, Play.X);
         Vector2 velocity = Play.Get<Rigidbody2D>("RedBall(Clone)").velocity;
 
         Play.Run("call Hud HudController.LeftPressed", "step 20");
-        Assert.Equal(stood, System.Array.ConvertAll(moving, X));
+        Assert.Equal(stood, System.Array.ConvertAll(moving, Play.X));
         Assert.True(Play.Get<Rigidbody2D>("Crate").isKinematic);
         Assert.False(Play.Get<BTObjectRotate>("WheelBack").enabled);
 
@@ -79,7 +74,7 @@ public class ReviveAndPauseTests
         Assert.True(Play.Get<Rigidbody2D>("RedBall(Clone)").velocity.x > velocity.x);
         Play.Run("step 10");
         for (int i = 0; i < moving.Length; i++)
-            Assert.NotEqual(stood[i], X(moving[i]));
+            Assert.NotEqual(stood[i], Play.X(moving[i]));
         Assert.False(Play.Find("PauseMenu").activeSelf);
         Assert.False(Play.Get<Rigidbody2D>("Crate").isKinematic);
         Assert.True(Play.Get<BTObjectRotate>("WheelBack").enabled);
@@ -108,15 +103,15 @@ public class ReviveAndPauseTests
         Play.Fresh();
         Play.Run("open Game", "step 5", "call Hud HudController.GamePause", "step 10",
             "call PauseMenu/Resume BTEventEmmiter.TriggerEvent", "call Hud HudController.RightPressed", "step 10");
-        Assert.Equal(0, X("RedBall(Clone)"));
+        Assert.Equal(0, Play.X("RedBall(Clone)"));
         Play.Run("call PauseMenu CrashMenuController.SwitchPreviousMenu", "call Hud HudController.RightPressed", "step 10");
-        Assert.True(X("RedBall(Clone)") > 0);
+        Assert.True(Play.X("RedBall(Clone)") > 0);
 
         Play.Fresh();
         Play.Run("set DataCentre.IntroTutorial true", "open Game", "step 5", "call Hud HudController.GamePause", "step 10",
             "call Hud HudController.RightPressed", "step 10");
         Assert.False(Play.Find("PauseMenu").activeSelf);
         Assert.False(Play.Get<Rigidbody2D>("RedBall(Clone)").isKinematic);
-        Assert.True(X("RedBall(Clone)") > 0);
+        Assert.True(Play.X("RedBall(Clone)") > 0);
     }
 }

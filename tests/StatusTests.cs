@@ -5,46 +5,36 @@ using Xunit;
 
 public class StatusTests
 {
-    static bool Active(string path)
-    {
-        return Play.Find(path).activeInHierarchy;
-    }
-
-    static string Text(string path)
-    {
-        return Play.Get<UILabel>(path).text;
-    }
-
     [Fact]
     public void ClaimingTheDailyGiftSchedulesTheNextAndGivesGemsASecondLater()
     {
         Play.Fresh();
         Play.Run("set DataCentre.DailyGiftisReady true", "open DailyGift");
 
-        Assert.True(Active("GiftIntro"));
-        Assert.True(Active("ClaimButton"));
-        Assert.False(Active("OkayButton"));
+        Assert.True(Play.Active("GiftIntro"));
+        Assert.True(Play.Active("ClaimButton"));
+        Assert.False(Play.Active("OkayButton"));
 
         Play.Run("call DailyGift BTDailyGiftMenuController.Claim", "step 49");
 
-        Assert.False(Active("GiftIntro"));
-        Assert.False(Active("ClaimButton"));
-        Assert.True(Active("GiftClaim"));
+        Assert.False(Play.Active("GiftIntro"));
+        Assert.False(Play.Active("ClaimButton"));
+        Assert.True(Play.Active("GiftClaim"));
         Assert.False(DataCentre.DailyGiftisReady);
         Assert.NotEqual("", DataCentre.LastGiftingTime);
         Notification next = LocalNotifications.Scheduled.Last();
         Assert.Equal(24 * 3600000L + 5 * 60000L, next.DelayMilliseconds);
         Assert.Equal("Daily Gift!", next.Title);
         Assert.Equal(0, DataCentre.Gems);
-        Assert.False(Active("OkayButton"));
+        Assert.False(Play.Active("OkayButton"));
 
         Play.Run("step 1");
 
         Assert.InRange(DataCentre.Gems, 5, 20);
-        Assert.Equal("+" + DataCentre.Gems, Text("TotalReward"));
-        Assert.True(Active("Gifts"));
-        Assert.True(Active("OkayButton"));
-        Assert.False(Active("GiftClaim"));
+        Assert.Equal("+" + DataCentre.Gems, Play.Text("TotalReward"));
+        Assert.True(Play.Active("Gifts"));
+        Assert.True(Play.Active("OkayButton"));
+        Assert.False(Play.Active("GiftClaim"));
         Assert.Empty(Host.Errors);
     }
 
@@ -58,34 +48,34 @@ public class StatusTests
             Play.Run("open " + status);
         Play.Run("step 1");
 
-        Assert.Equal("20", Text("Coins"));
-        Assert.Equal("4", Text("Gems"));
-        Assert.Equal("5", Text("Lives"));
-        Assert.False(Active("InfiniteLives"));
-        Assert.Equal("02:05", Text("LifeTicker"));
-        Assert.True(Active("MusicOn"));
-        Assert.False(Active("MusicOff"));
-        Assert.True(Active("SoundOn"));
-        Assert.True(Active("LoginOn"));
-        Assert.False(Active("LoginOff"));
+        Assert.Equal("20", Play.Text("Coins"));
+        Assert.Equal("4", Play.Text("Gems"));
+        Assert.Equal("5", Play.Text("Lives"));
+        Assert.False(Play.Active("InfiniteLives"));
+        Assert.Equal("02:05", Play.Text("LifeTicker"));
+        Assert.True(Play.Active("MusicOn"));
+        Assert.False(Play.Active("MusicOff"));
+        Assert.True(Play.Active("SoundOn"));
+        Assert.True(Play.Active("LoginOn"));
+        Assert.False(Play.Active("LoginOff"));
         Assert.Equal(new[] { "Stoney", "Piranha", "Aqua", "Flash" },
             new[] { 1, 2, 3, 4 }.Select(i => Play.Get<UISprite>("TeamBall" + i).spriteName));
-        Assert.True(Active("FlashLocked"));
-        Assert.False(Active("FlashUnlocked"));
+        Assert.True(Play.Active("FlashLocked"));
+        Assert.False(Play.Active("FlashUnlocked"));
 
         Play.Run("step 200", "set DataCentre.LiveForever true", "set DataCentre.MusicOn false", "set DataCentre.SoundOn false",
             "set DataCentre.unlockBall true,true,false,false,false", "step 1");
 
-        Assert.Equal("1000", Text("Coins"));
-        Assert.Equal("50", Text("Gems"));
-        Assert.Equal("", Text("Lives"));
-        Assert.True(Active("InfiniteLives"));
-        Assert.Equal("", Text("LifeTicker"));
-        Assert.True(Active("MusicOff"));
-        Assert.False(Active("MusicOn"));
-        Assert.True(Active("SoundOff"));
-        Assert.True(Active("FlashUnlocked"));
-        Assert.False(Active("FlashLocked"));
+        Assert.Equal("1000", Play.Text("Coins"));
+        Assert.Equal("50", Play.Text("Gems"));
+        Assert.Equal("", Play.Text("Lives"));
+        Assert.True(Play.Active("InfiniteLives"));
+        Assert.Equal("", Play.Text("LifeTicker"));
+        Assert.True(Play.Active("MusicOff"));
+        Assert.False(Play.Active("MusicOn"));
+        Assert.True(Play.Active("SoundOff"));
+        Assert.True(Play.Active("FlashUnlocked"));
+        Assert.False(Play.Active("FlashLocked"));
         Assert.Empty(Host.Errors);
     }
 
@@ -118,7 +108,7 @@ public class StatusTests
 
         Assert.DoesNotContain("Sound:", output);
         Assert.DoesNotContain("Music:", output);
-        Assert.True(Active("RedBall(Clone)/BigSmile"));
+        Assert.True(Play.Active("RedBall(Clone)/BigSmile"));
 
         output = Play.Run("set DataCentre.MusicOn true", "close MusicPlayer", "open MusicPlayer", "step 5");
         Assert.Contains("Music: MenuMusic", output);
@@ -138,7 +128,7 @@ public class StatusTests
         Play.Run("step 1");
         Assert.Equal(61, ticker.Timer);
         Play.Run("step 1");
-        Assert.Equal("01:01", Text("LifeTicker"));
+        Assert.Equal("01:01", Play.Text("LifeTicker"));
 
         Play.Run("step 3048");
         Assert.Equal(1, ticker.Timer);

@@ -4,32 +4,22 @@ using Xunit;
 
 public class StoreTests
 {
-    static bool Active(string path)
-    {
-        return Play.Find(path).activeInHierarchy;
-    }
-
-    static string Text(string path)
-    {
-        return Play.Get<UILabel>(path).text;
-    }
-
     [Fact]
     public void StoreShowsTheBallsTradesGemsAndAnUnpaidPurchaseOpensNetworkProblem()
     {
         Play.Fresh();
         Play.Run("open StoreMenu");
 
-        Assert.Equal("RedBall", Text("BallName"));
-        Assert.Equal("Owned", Text("Price"));
-        Assert.True(Active("StoreRedBall"));
+        Assert.Equal("RedBall", Play.Text("BallName"));
+        Assert.Equal("Owned", Play.Text("Price"));
+        Assert.True(Play.Active("StoreRedBall"));
         Assert.True(Play.Get<UIToggle>("DonutsTab").value);
 
         Play.Run("call StoreMenu StoreMenuController.NextBall", "step 1");
 
-        Assert.Equal("Flash", Text("BallName"));
-        Assert.Equal("500", Text("Price"));
-        Assert.False(Active("StoreRedBall"));
+        Assert.Equal("Flash", Play.Text("BallName"));
+        Assert.Equal("500", Play.Text("Price"));
+        Assert.False(Play.Active("StoreRedBall"));
         float speed = Play.Get<UISprite>("SpeedBar").fillAmount;
         Assert.InRange(speed, 0.001f, 0.02f);
         Play.Run("step 150");
@@ -40,16 +30,16 @@ public class StoreTests
 
         Assert.Equal(10, DataCentre.Gems);
         Assert.Equal(1000, DataCentre.Coins);
-        Assert.True(Active("ThankYou"));
+        Assert.True(Play.Active("ThankYou"));
 
         string output = Play.Run("close ThankYou", "call StoreMenu StoreMenuController.BuyConsumable gems_pack",
             "call StoreMenu StoreMenuController.BuyNonConsumable googleplay_noads");
 
         Assert.Contains("AppStore: googleplay_noads not paid", output);
-        Assert.True(Active("NetworkProblem"));
-        Assert.False(Active("ThankYou"));
+        Assert.True(Play.Active("NetworkProblem"));
+        Assert.False(Play.Active("ThankYou"));
         Assert.False(DataCentre.NoAds);
-        Assert.True(Active("NoAdsBuy"));
+        Assert.True(Play.Active("NoAdsBuy"));
 
         Play.Run("call StoreMenu StoreMenuController.OpenNonconsumables");
         Assert.True(Play.Get<UIToggle>("PurchasesTab").value);
@@ -73,18 +63,18 @@ public class StoreTests
         AppStore.AnswerPaidInTest(true);
         Play.Run("open StoreMenu", "call StoreMenu StoreMenuController.BuyConsumable gems_pack");
 
-        Assert.True(Active("ThankYou"));
+        Assert.True(Play.Active("ThankYou"));
         Assert.Equal(0, DataCentre.Gems);
 
         Play.Run("close ThankYou", "call StoreMenu StoreMenuController.BuyNonConsumable googleplay_liveforever");
 
-        Assert.True(Active("ThankYou"));
-        Assert.False(Active("NetworkProblem"));
+        Assert.True(Play.Active("ThankYou"));
+        Assert.False(Play.Active("NetworkProblem"));
         Assert.True(DataCentre.LiveForever);
-        Assert.True(Active("LiveForeverOwned"));
-        Assert.False(Active("LiveForeverBuy"));
+        Assert.True(Play.Active("LiveForeverOwned"));
+        Assert.False(Play.Active("LiveForeverBuy"));
         Assert.False(Play.Get<UIButton>("LiveForever").enabled);
-        Assert.True(Active("NoAdsBuy"));
+        Assert.True(Play.Active("NoAdsBuy"));
     }
 
     [Fact]
@@ -93,8 +83,8 @@ public class StoreTests
         Play.Fresh();
         Play.Run("open StoreMenu", "set DataCentre.Gems 19", "call StoreMenu StoreMenuController.BuyCoins 20 1000");
 
-        Assert.True(Active("OutOfGems"));
-        Assert.False(Active("ThankYou"));
+        Assert.True(Play.Active("OutOfGems"));
+        Assert.False(Play.Active("ThankYou"));
         Assert.Equal(19, DataCentre.Gems);
         Assert.Equal(0, DataCentre.Coins);
 
@@ -111,17 +101,17 @@ public class StoreTests
         Play.Run("set DataCentre.unlockBall true,false,false,false,true", "open StoreMenu",
             "call StoreMenu StoreMenuController.PreviuosBall");
 
-        Assert.Equal("Stoney", Text("BallName"));
-        Assert.Equal("Owned", Text("Price"));
-        Assert.True(Active("StoreStoney"));
+        Assert.Equal("Stoney", Play.Text("BallName"));
+        Assert.Equal("Owned", Play.Text("Price"));
+        Assert.True(Play.Active("StoreStoney"));
 
         Play.Run("call StoreMenu StoreMenuController.PreviuosBall");
-        Assert.Equal("Piranha", Text("BallName"));
-        Assert.Equal("1500", Text("Price"));
+        Assert.Equal("Piranha", Play.Text("BallName"));
+        Assert.Equal("1500", Play.Text("Price"));
 
         Play.Run("call StoreMenu StoreMenuController.NextBall", "call StoreMenu StoreMenuController.NextBall");
-        Assert.Equal("RedBall", Text("BallName"));
-        Assert.True(Active("StoreRedBall"));
-        Assert.False(Active("StoreStoney"));
+        Assert.Equal("RedBall", Play.Text("BallName"));
+        Assert.True(Play.Active("StoreRedBall"));
+        Assert.False(Play.Active("StoreStoney"));
     }
 }
