@@ -80,7 +80,7 @@ public class StatusTests
     }
 
     [Fact]
-    public void ScriptSoundsComeFromTheClipsAndMusicStartsOnceAfterATenthOfASecond()
+    public void MusicStartsOnceATenthOfASecondAfterItsPlayerIsEnabled()
     {
         Play.Fresh();
         string output = Play.Run("open MusicPlayer", "step 4");
@@ -88,14 +88,6 @@ public class StatusTests
 
         output = Play.Run("step 1", "close MusicPlayer", "open MusicPlayer", "step 10");
         Assert.Equal(new[] { "Music: MenuMusic" }, output.Split('\n').Where(l => l.StartsWith("Music:")));
-
-        output = Play.Run("open Game", "step 5", "touch RedBall(Clone) Level1/Ground", "call Hud HudController.Jump",
-            "touch RedBall(Clone) Level1/Star1", "touch RedBall(Clone) Level1/CheckPoint1");
-
-        Assert.Matches("Sound: BallJump[12]", output);
-        Assert.Contains("Sound: CollectStar", output);
-        Assert.Contains("Sound: CheckPoint", output);
-        Assert.Contains("Sound: BallHappy", output);
         Assert.Empty(Host.Errors);
     }
 

@@ -29,7 +29,7 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static bool loading;
         static Coroutine running;
-        internal static int frame;
+        static int frame;
         internal static double now;
 
         /// <summary>Every exception a script threw; Unity logs them and goes on, and so does Host.</summary>
@@ -142,7 +142,8 @@ namespace UnityEngine
                 b.awoken = true;
                 Send(b, "Awake");
             }
-            bool wanted = active && b.enabled && g.activeInHierarchy;
+            // Awake may have changed the state, so it is read again.
+            bool wanted = !b.destroyed && b.enabled && g.activeInHierarchy;
             if (wanted && !b.live)
             {
                 b.live = true;
