@@ -68,19 +68,19 @@ public class BTBGParallex : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Named left but called for rightward ball motion. Slerp with factor Speed moves each tile
+		/// Named left but called for rightward ball motion. Lerp with factor Speed moves each tile
 		/// part of MoveFactor per step.
 		/// </summary>
 		private void Move (bool left)
 		{
 				if (left) {
 						foreach (GameObject g in AllParallexObjects) {
-								g.transform.localPosition = Vector3.Slerp (g.transform.localPosition, new Vector3 (g.transform.localPosition.x + Direction * MoveFactor,
+								g.transform.localPosition = Vector3.Lerp (g.transform.localPosition, new Vector3 (g.transform.localPosition.x + Direction * MoveFactor,
 										g.transform.localPosition.y, g.transform.localPosition.z), Speed);
 						}
 				} else {
 						foreach (GameObject g in AllParallexObjects) {
-								g.transform.localPosition = Vector3.Slerp (g.transform.localPosition, new Vector3 (g.transform.localPosition.x - Direction * MoveFactor,
+								g.transform.localPosition = Vector3.Lerp (g.transform.localPosition, new Vector3 (g.transform.localPosition.x - Direction * MoveFactor,
 										g.transform.localPosition.y, g.transform.localPosition.z), Speed);
 						}
 				}

@@ -131,6 +131,8 @@ public class BTDonutKing : MonoBehaviour {
       yield return new WaitForSeconds(1f);
       EnableDisableHitPoint(false);
       Power.SetActive(false);
+    } else {
+      yield return null;
     }
     StartBossSequences();
   }

@@ -51,15 +51,14 @@ public class BTHudBallPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Swaps slots with the given panel and takes over the selected state. The other panel's live
-    /// position is used, not its target.
+    /// Swaps slots with the given panel and takes over the selected state.
     /// </summary>
     public void SwapPosition(BTHudBallPanel swapPanel)
     {
         Vector3 panelPosition;
 
         panelPosition = currentPosition;
-        currentPosition = swapPanel.gameObject.transform.localPosition;
+        currentPosition = swapPanel.currentPosition;
 
         swapPanel.currentPosition = panelPosition;
         Selected = true;

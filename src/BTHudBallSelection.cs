@@ -108,11 +108,13 @@ public class BTHudBallSelection : MonoBehaviour
 
     void OnLevelFailed()
     {
+        CancelInvoke("UnlockPanel");
         lockButton = true;
     }
 
     void OnLevelComplete()
     {
+        CancelInvoke("UnlockPanel");
         lockButton = true;
     }
 

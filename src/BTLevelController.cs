@@ -83,7 +83,7 @@ public class BTLevelController : LevelController
     {
         base.OnLevelFail();
 
-        DataCentre.ConsecutiveCompleteCount++;
+        DataCentre.ConsecutiveCompleteCount = 0;
         Singleton<GAManager>.Instance.ProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, DataCentre.EpisodeNames[DataCentre.currentEpisode - 1], DataCentre.currentLevel.ToString());
     }
 

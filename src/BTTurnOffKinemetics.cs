@@ -61,9 +61,7 @@ public class BTTurnOffKinemetics : MonoBehaviour
 		{
 				if (StateChanged) {
 						foreach (Rigidbody2D r in toKenemtics) {
-								// Resume always makes the bodies dynamic, whatever State was set
-								// to.
-								r.isKinematic = false;
+								r.isKinematic = State;
 						}
 				}
 		}

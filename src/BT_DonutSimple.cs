@@ -17,6 +17,8 @@ public class BT_DonutSimple : BTEnemy {
 
   public GameObject endingEffect;
   public int Lives=1;
+  bool levelPaused;
+  bool petrolBeforePause;
   void OnEnable() {
     Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Level, "LevelPaused", OnGamePaused);
     Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Level, "LevelResume", OnGameResume);
@@ -78,10 +80,17 @@ public class BT_DonutSimple : BTEnemy {
 
   void OnGamePaused() {
     rotateObject.Rotation = Vector3.zero;
-    // Resume sets Petrol true even if it was false before the pause.
+    // Resume gives back the Petrol that the first pause found.
+    if (!levelPaused) {
+      petrolBeforePause = Petrol;
+    }
+    levelPaused = true;
     Petrol = false;
   }
   void OnGameResume() {
-    Petrol = true;
+    if (levelPaused) {
+      Petrol = petrolBeforePause;
+    }
+    levelPaused = false;
   }
 }

@@ -54,7 +54,7 @@ public class BtRailMover : MonoBehaviour
 								// The parent is moved, not this object, so the whole cart travels
 								// together.
 								if (startMoving)
-										transform.parent.transform.Translate (transform.parent.transform.right * 0.05f * XForce);
+										transform.parent.transform.Translate (Vector3.right * 0.05f * XForce);
 						} else if (XForce < 0) {
 								if (transform.position.x <= endingPoint.position.x) {
 										Stoped = true;
@@ -62,7 +62,7 @@ public class BtRailMover : MonoBehaviour
 										RotateWheels (false);
 								}
 								if (startMoving)
-										transform.parent.transform.Translate (transform.parent.transform.right * 0.05f * XForce);
+										transform.parent.transform.Translate (Vector3.right * 0.05f * XForce);
 						}
 				}
 		}

@@ -73,4 +73,14 @@ public class BossTests
         Assert.Equal(0, Play.Get<UISprite>("PowerFill").fillAmount);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void AFightStartedBeforeTheEntryWaitsForItAFrameAtATime()
+    {
+        Play.Fresh();
+        Play.Run("set DataCentre.currentLevel 2", "open Game", "step 5", "touch RedBall(Clone) StartFight", "step 5",
+            "touch RedBall(Clone) BossEntry", "step 270");
+        Assert.Contains("plays Stun", Play.Run("call DonutKing BTDonutKing.AnimationFinished", "step 320"));
+        Assert.Empty(Host.Errors);
+    }
 }

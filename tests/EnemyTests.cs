@@ -34,6 +34,10 @@ public class EnemyTests
         Patrolled(0.2f);
         Play.Run("call PauseMenu/Resume BTEventEmmiter.TriggerEvent", "step 10");
         Patrolled(0.3f);
+        // A donut set not to patrol stays put after a pause.
+        Play.Run("set DonutSimple BT_DonutSimple.Petrol false", "call Hud HudController.GamePause",
+            "call PauseMenu/Resume BTEventEmmiter.TriggerEvent", "step 10");
+        Assert.Equal(simple - 0.3f, Play.X("SimpleBody"), 3);
 
         Play.Run("touch RedBall(Clone) SimpleHurt", "step 1");
         Assert.Equal((1, 0.5f), (killed, Velocity("RedBall(Clone)").y));

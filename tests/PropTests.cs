@@ -77,6 +77,12 @@ public class PropTests
         Play.Run("open Game", "step 5", "set CartEnd Transform.localPosition 80,0.5", "touch RedBall(Clone) CartBody", "step 10");
         Assert.Equal(85, Play.X("Cart"));
         Assert.False(Play.Get<BTObjectRotate>("WheelFront").enabled);
+
+        // On a sloped rail the cart rolls along the slope.
+        Play.Fresh();
+        Play.Run("open Game", "step 5", "call Cart Transform.Rotate 0,0,30", "touch RedBall(Clone) CartBody", "step 10");
+        Assert.Equal(85.433f, Play.X("Cart"), 3);
+        Assert.Equal(0.75f, Play.Find("Cart").transform.position.y, 3);
     }
 
     [Fact]
@@ -138,6 +144,7 @@ public class PropTests
         Play.Run("step 50");
         float[] moved = Array.ConvertAll(tiles, Play.X);
         Assert.All(Enumerable.Range(0, 3), i => Assert.True(moved[i] < before[i]));
+        Assert.All(tiles, tile => Assert.Equal(5, Play.Find(tile).transform.localPosition.y));
 
         Play.Run("step 300");
         float[] after = Array.ConvertAll(tiles, Play.X);

@@ -28,7 +28,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         static bool loading;
-        static Coroutine running;
         static int frame;
         internal static double now;
 
@@ -332,9 +331,7 @@ namespace UnityEngine
             Coroutine co = new Coroutine { owner = owner, lastFrame = frame };
             co.stack.Push(routine);
             coroutines.Add(co);
-            // One started from a running coroutine begins on the next frame.
-            if (running == null)
-                Advance(co);
+            Advance(co);
             return co;
         }
 
@@ -347,46 +344,37 @@ namespace UnityEngine
 
         static void Advance(Coroutine co)
         {
-            Coroutine outer = running;
-            running = co;
-            try
+            while (!co.done)
             {
-                while (!co.done)
+                IEnumerator top = co.stack.Peek();
+                bool more;
+                try
                 {
-                    IEnumerator top = co.stack.Peek();
-                    bool more;
-                    try
-                    {
-                        more = top.MoveNext();
-                    }
-                    catch (Exception e)
-                    {
-                        Report(e);
-                        co.done = true;
-                        break;
-                    }
-                    if (co.done)
-                        break;
-                    if (!more)
-                    {
-                        co.stack.Pop();
-                        co.done = co.stack.Count == 0;
-                        continue;
-                    }
-                    if (top.Current is IEnumerator nested)
-                    {
-                        co.stack.Push(nested);
-                        continue;
-                    }
-                    co.wait = top.Current;
-                    if (co.wait is WaitForSeconds w)
-                        co.resumeAt = now + w.seconds;
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Report(e);
+                    co.done = true;
                     break;
                 }
-            }
-            finally
-            {
-                running = outer;
+                if (co.done)
+                    break;
+                if (!more)
+                {
+                    co.stack.Pop();
+                    co.done = co.stack.Count == 0;
+                    continue;
+                }
+                if (top.Current is IEnumerator nested)
+                {
+                    co.stack.Push(nested);
+                    continue;
+                }
+                co.wait = top.Current;
+                if (co.wait is WaitForSeconds w)
+                    co.resumeAt = now + w.seconds;
+                break;
             }
         }
 
