@@ -29,7 +29,7 @@ public class CheckPoint : MonoBehaviour {
                 DataCentre.clearedCheckPoints = checkPointID;
 
                 // Only the 2D path raises the crossed event.
-                Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event3, "LevelCheckPointCrossed");
+                Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Level, "LevelCheckPointCrossed");
                 }
         }
     }

@@ -2,33 +2,29 @@ namespace EnumUtil
 {
     /// <summary>
     /// The scripts raise and hear one event under different names, so the names are aliases of four
-    /// values: input raised as Event1 is heard as Input, UserInput or Controls.
+    /// values: input raised as Input is heard as UserInput or Controls.
     /// </summary>
     public enum EventTye
     {
-        Event0 = 0,
-        Scene = Event0,
-        System = Event0,
+        Scene = 0,
+        System = Scene,
 
-        Event1 = 1,
-        Input = Event1,
-        UserInput = Event1,
-        Controls = Event1,
-        BallEventTrigger = Event1,
-        Player = Event1,
-        GamePlay = Event1,
+        Input = 1,
+        UserInput = Input,
+        Controls = Input,
+        BallEventTrigger = Input,
+        Player = Input,
+        GamePlay = Input,
 
-        Event2 = 2,
-        Enemy = Event2,
-        Utility = Event2,
-        Bosses = Event2,
+        Enemy = 2,
+        Utility = Enemy,
+        Bosses = Enemy,
 
-        Event3 = 3,
-        Level = Event3,
-        Game = Event3,
-        Gameplay = Event3,
-        LevelEventTriggers = Event3,
-        UnityEvents = Event3
+        Level = 3,
+        Game = Level,
+        Gameplay = Level,
+        LevelEventTriggers = Level,
+        UnityEvents = Level
     }
 
     public enum LevelType

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// In-game HUD. It forwards input as Event1 events and, on Event3 events, switches to the pause,
+/// In-game HUD. It forwards input as Input events and, on Level events, switches to the pause,
 /// complete or failed menus.
 /// </summary>
 public class HudController : IMenuController {
@@ -29,11 +29,11 @@ public class HudController : IMenuController {
 
         // Each subscription has a matching UnSubscribe in OnDisable with the same event type and
         // name.
-        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Event3, "LevelComplete", new EventManager.VoidEvents(OnLevelComplete));
-        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Event3, "LevelFailed", new EventManager.VoidEvents(OnLevelFailed));
-        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Event3, "LevelPaused", new EventManager.VoidEvents(OnLevelPaused));
-        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Event3, "LevelResume", new EventManager.VoidEvents(OnLevelResume));
-        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Event0, "CameraCinematic", new EventManager.VoidEvents(OnCameraCinematic));
+        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Level, "LevelComplete", new EventManager.VoidEvents(OnLevelComplete));
+        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Level, "LevelFailed", new EventManager.VoidEvents(OnLevelFailed));
+        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Level, "LevelPaused", new EventManager.VoidEvents(OnLevelPaused));
+        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Level, "LevelResume", new EventManager.VoidEvents(OnLevelResume));
+        Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Scene, "CameraCinematic", new EventManager.VoidEvents(OnCameraCinematic));
 
 
 
@@ -45,11 +45,11 @@ public class HudController : IMenuController {
 
     void OnDisable()
     {
-        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Event3, "LevelComplete", new EventManager.VoidEvents(OnLevelComplete));
-        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Event3, "LevelFailed", new EventManager.VoidEvents(OnLevelFailed));
-        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Event3, "LevelPaused", new EventManager.VoidEvents(OnLevelPaused));
-        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Event3, "LevelResume", new EventManager.VoidEvents(OnLevelResume));
-        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Event0, "CameraCinematic", new EventManager.VoidEvents(OnCameraCinematic));
+        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Level, "LevelComplete", new EventManager.VoidEvents(OnLevelComplete));
+        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Level, "LevelFailed", new EventManager.VoidEvents(OnLevelFailed));
+        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Level, "LevelPaused", new EventManager.VoidEvents(OnLevelPaused));
+        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Level, "LevelResume", new EventManager.VoidEvents(OnLevelResume));
+        Singleton<GameManager>.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.Scene, "CameraCinematic", new EventManager.VoidEvents(OnCameraCinematic));
         ActivatorJunk(true);
 
     }
@@ -76,7 +76,7 @@ public class HudController : IMenuController {
         // During the intro tutorial, input passes even while CanTrigger is false.
         if (CanTrigger || DataCentre.IntroTutorial)
         {
-            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event1, "LeftPressed");
+            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Input, "LeftPressed");
         }
     }
 
@@ -84,14 +84,14 @@ public class HudController : IMenuController {
     {
         if (CanTrigger || DataCentre.IntroTutorial)
         {
-            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event1, "RightPressed");
+            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Input, "RightPressed");
         }
     }
     public void LeftReleased()
     {
         if (CanTrigger || DataCentre.IntroTutorial)
         {
-            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event1, "LeftReleased");
+            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Input, "LeftReleased");
         }
     }
 
@@ -99,7 +99,7 @@ public class HudController : IMenuController {
     {
         if (CanTrigger || DataCentre.IntroTutorial)
         {
-            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event1, "RightReleased");
+            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Input, "RightReleased");
         }
     }
 
@@ -107,7 +107,7 @@ public class HudController : IMenuController {
     {
         if (CanTrigger || DataCentre.IntroTutorial)
         {
-            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event1, "Jump");
+            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Input, "Jump");
         }
     }
 
@@ -116,7 +116,7 @@ public class HudController : IMenuController {
         // Unlike movement, pause is blocked during the intro tutorial.
         if (CanTrigger && !DataCentre.IntroTutorial)
         {
-            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Event3, "LevelPaused");
+            Singleton<GameManager>.Instance.EventsController.Trigger(EnumUtil.EventTye.Level, "LevelPaused");
             // The pause menu opens 0.1 seconds after the event fires.
             StartCoroutine(ActivateAfterTime(PauseMenu , 0.1f));
         }

@@ -16,11 +16,11 @@ public class EventManagerTests
         EventManager events = new EventManager();
         events.Subscribe(EventTye.UserInput, "Jump", Heard);
 
-        events.Trigger(EventTye.Event1, "Jump");
+        events.Trigger(EventTye.Input, "Jump");
         events.Trigger(EventTye.Controls, "Jump");
         Assert.Equal(2, heard);
 
-        events.Trigger(EventTye.Event3, "Jump");
+        events.Trigger(EventTye.Level, "Jump");
         events.Trigger(EventTye.Enemy, "Jump");
         events.Trigger(EventTye.Scene, "Jump");
         events.Trigger(EventTye.Input, "Jumped");
@@ -30,22 +30,22 @@ public class EventManagerTests
     [Fact]
     public void TheGroupsAreTheFourValues()
     {
-        Assert.Equal(new[] { EventTye.Event0, EventTye.Event0 }, new[] { EventTye.Scene, EventTye.System });
+        Assert.All(new[] { EventTye.Scene, EventTye.System }, t => Assert.Equal(0, (int)t));
         Assert.All(new[] { EventTye.Input, EventTye.UserInput, EventTye.Controls, EventTye.BallEventTrigger, EventTye.Player, EventTye.GamePlay },
-            t => Assert.Equal(EventTye.Event1, t));
-        Assert.All(new[] { EventTye.Enemy, EventTye.Utility, EventTye.Bosses }, t => Assert.Equal(EventTye.Event2, t));
+            t => Assert.Equal(1, (int)t));
+        Assert.All(new[] { EventTye.Enemy, EventTye.Utility, EventTye.Bosses }, t => Assert.Equal(2, (int)t));
         Assert.All(new[] { EventTye.Level, EventTye.Game, EventTye.Gameplay, EventTye.LevelEventTriggers, EventTye.UnityEvents },
-            t => Assert.Equal(EventTye.Event3, t));
+            t => Assert.Equal(3, (int)t));
     }
 
     [Fact]
     public void UnSubscribeWithANewDelegateOfTheSameMethodRemovesIt()
     {
         EventManager events = new EventManager();
-        events.Subscribe(EventTye.Event3, "LevelComplete", new EventManager.VoidEvents(Heard));
+        events.Subscribe(EventTye.Level, "LevelComplete", new EventManager.VoidEvents(Heard));
         events.UnSubscribe(EventTye.Level, "LevelComplete", new EventManager.VoidEvents(Heard));
 
-        events.Trigger(EventTye.Event3, "LevelComplete");
+        events.Trigger(EventTye.Level, "LevelComplete");
 
         Assert.Equal(0, heard);
     }
@@ -54,11 +54,11 @@ public class EventManagerTests
     public void ATriggerWithNoHandlersDoesNothing()
     {
         EventManager events = new EventManager();
-        events.Subscribe(EventTye.Event3, "LevelComplete", Heard);
-        events.UnSubscribe(EventTye.Event3, "LevelComplete", Heard);
+        events.Subscribe(EventTye.Level, "LevelComplete", Heard);
+        events.UnSubscribe(EventTye.Level, "LevelComplete", Heard);
 
-        events.Trigger(EventTye.Event3, "LevelComplete");
-        events.Trigger(EventTye.Event2, "Nothing");
+        events.Trigger(EventTye.Level, "LevelComplete");
+        events.Trigger(EventTye.Enemy, "Nothing");
 
         Assert.Equal(0, heard);
     }
