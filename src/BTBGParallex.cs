@@ -68,12 +68,12 @@ public class BTBGParallex : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Named left but called for rightward ball motion. Lerp with factor Speed moves each tile
-		/// part of MoveFactor per step.
+		/// Called with true when the ball moved right. Lerp with factor Speed moves each tile part of
+		/// MoveFactor per step.
 		/// </summary>
-		private void Move (bool left)
+		private void Move (bool targetMovedRight)
 		{
-				if (left) {
+				if (targetMovedRight) {
 						foreach (GameObject g in AllParallexObjects) {
 								g.transform.localPosition = Vector3.Lerp (g.transform.localPosition, new Vector3 (g.transform.localPosition.x + Direction * MoveFactor,
 										g.transform.localPosition.y, g.transform.localPosition.z), Speed);
@@ -106,14 +106,14 @@ public class BTBGParallex : MonoBehaviour
 		/// </summary>
 		private void SwipeFirst ()
 		{
-				GameObject temp = AllParallexObjects [indexLeft];
-				Vector3 vt;
+				GameObject tile = AllParallexObjects [indexLeft];
+				Vector3 neighbourPosition;
 				if (indexLeft != 0) {
-						vt = AllParallexObjects [indexLeft - 1].transform.localPosition;
+						neighbourPosition = AllParallexObjects [indexLeft - 1].transform.localPosition;
 				} else {
-						vt = AllParallexObjects [AllParallexObjects.Length - 1].transform.localPosition;
+						neighbourPosition = AllParallexObjects [AllParallexObjects.Length - 1].transform.localPosition;
 				} 
-				temp.transform.localPosition = new Vector3 (vt.x + 12.7f, temp.transform.localPosition.y, temp.transform.localPosition.z);
+				tile.transform.localPosition = new Vector3 (neighbourPosition.x + 12.7f, tile.transform.localPosition.y, tile.transform.localPosition.z);
 				indexRight = indexLeft;
 				indexLeft++;
 				if (indexLeft == AllParallexObjects.Length) {
@@ -126,14 +126,14 @@ public class BTBGParallex : MonoBehaviour
 		/// </summary>
 		private void SwipeLast ()
 		{
-				GameObject temp = AllParallexObjects [indexRight];
-				Vector3 vt;
+				GameObject tile = AllParallexObjects [indexRight];
+				Vector3 neighbourPosition;
 				if (indexRight != AllParallexObjects.Length - 1) {
-						vt = AllParallexObjects [indexRight + 1].transform.localPosition;
+						neighbourPosition = AllParallexObjects [indexRight + 1].transform.localPosition;
 				} else {
-						vt = AllParallexObjects [0].transform.localPosition;
+						neighbourPosition = AllParallexObjects [0].transform.localPosition;
 				}
-				temp.transform.localPosition = new Vector3 (vt.x - 12.7f, temp.transform.localPosition.y, temp.transform.localPosition.z);
+				tile.transform.localPosition = new Vector3 (neighbourPosition.x - 12.7f, tile.transform.localPosition.y, tile.transform.localPosition.z);
 				indexLeft = indexRight;
 				indexRight--;
 				if (indexRight < 0) {

@@ -12,19 +12,17 @@ public class BTBallRequiredBroadCaster : MonoBehaviour {
         // Only objects whose tag matches a ball name count.
         if (IsExist(col.gameObject.tag) == true)
         {
-            // Despite its name, this flag is true only when the current ball is not already one of
-            // the required ids.
-            bool alreadyExist = true;
+            bool currentBallNotRequired = true;
 
             for (int i = 0; i < RequiredBallIds.Length; i++)
             {
                 if (RequiredBallIds[i] == DataCentre.currentBallID)
                 {
-                    alreadyExist = false;
+                    currentBallNotRequired = false;
                 }
             }
 
-            if (alreadyExist == true)
+            if (currentBallNotRequired == true)
             {
                 // Copied into a new array, so the list stored in DataCentre is separate from this
                 // component's own array.

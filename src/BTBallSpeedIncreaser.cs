@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Data holder only; the shown code never reads IncreaseSpeed.
+/// Data holder: a ball in this zone reads IncreaseSpeed as its speed factor or jump bonus.
 /// </summary>
 public class BTBallSpeedIncreaser : MonoBehaviour
 {

@@ -90,10 +90,10 @@ public class BTFinalLevel : BTLevel
 	{
 		// Keeps the old ball's position so the replacement spawns in the same spot. A prefab must
 		// exist at Balls/ plus the selected ball name.
-		Vector3 temp = currentBall.transform.position;
+		Vector3 currentBallpos = currentBall.transform.position;
 		Destroy (currentBall);
-		string road = "Balls/" + DataCentre.Balls [DataCentre.currentBallID];
-		currentBall = Instantiate (Resources.Load (road), temp, Quaternion.identity) as GameObject;
+		string path = "Balls/" + DataCentre.Balls [DataCentre.currentBallID];
+		currentBall = Instantiate (Resources.Load (path), currentBallpos, Quaternion.identity) as GameObject;
 	}
 
 	private void OnPlayerHurt ()

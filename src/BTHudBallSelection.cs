@@ -26,7 +26,7 @@ public class BTHudBallSelection : MonoBehaviour
         GameManager.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.LevelEventTriggers, "LevelStart", OnLevelStart);
         GameManager.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.LevelEventTriggers, "LevelFailed", OnLevelFailed);
         GameManager.Instance.EventsController.UnSubscribe(EnumUtil.EventTye.LevelEventTriggers, "LevelComplete", OnLevelComplete);        
-        Detro();
+        ResetToFirstBall();
     }
 
 
@@ -48,7 +48,7 @@ public class BTHudBallSelection : MonoBehaviour
     /// <summary>
     /// On disable, puts panel 0 back in the selected slot and resets the current ball to 0.
     /// </summary>
-    void Detro()
+    void ResetToFirstBall()
     {
         Vector3 tempPosition = TotalBalls[0].transform.localPosition;
 
