@@ -86,7 +86,7 @@ public class AdsManager : Singleton<AdsManager> {
 
         // After a 10 second wait, this polls every RefreshDelay seconds (3 by default). The method
         // is found by its name, so renaming RequestAd stops the polling.
-        InvokeRepeating("RequestAd", 10.0f, (float)RefreshDelay);
+        InvokeRepeating("RequestAd", 10.0f, RefreshDelay);
     }
 
     void Init()

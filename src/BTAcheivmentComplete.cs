@@ -8,10 +8,6 @@ public class BTAcheivmentComplete : MonoBehaviour
     
     private bool rewardLoaded = false;
 
-    public BTAcheivmentComplete()
-    {
-    }
-    
     void OnEnable()
     {
         rewardLoaded = false;

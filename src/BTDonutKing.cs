@@ -99,9 +99,9 @@ public class BTDonutKing : MonoBehaviour {
         _EntryAnimator.SetTrigger("SpecialMove3");
         yield return new WaitUntil(() => finishAnimation == true);
         if (HalmetDonutLeft) {
-          leftHalmetEnemy = Instantiate(HalmetDonut, SpawnPoints[0].transform.position, Quaternion.identity) as GameObject;
+          leftHalmetEnemy = Instantiate(HalmetDonut, SpawnPoints[0].transform.position, Quaternion.identity);
         } else {
-          rightHalmetEnemy = Instantiate(HalmetDonut, SpawnPoints[1].transform.position, Quaternion.identity) as GameObject;
+          rightHalmetEnemy = Instantiate(HalmetDonut, SpawnPoints[1].transform.position, Quaternion.identity);
         }
         // Spawns alternate between SpawnPoints[0] and SpawnPoints[1]; a new spawn on a side
         // overwrites that side's reference.
@@ -168,8 +168,7 @@ public class BTDonutKing : MonoBehaviour {
 
   public float Stand_Loop() {
     transform.localPosition = new Vector3(20f, 3.67f, 0);
-    float clipDuration = _animator.animation.Play("Stand").totalTime;
-    return clipDuration;
+    return _animator.animation.Play("Stand").totalTime;
   }
   /// <summary>
   /// Shake is timed 0.3 seconds before the jump clip ends; clips shorter than 0.3 seconds shake at
@@ -182,8 +181,7 @@ public class BTDonutKing : MonoBehaviour {
   }
   public float Tired() {
     transform.localPosition = new Vector3(20f, 3.67f, 0);
-    float clipDuration = _animator.animation.Play("Stun").totalTime;
-    return clipDuration;
+    return _animator.animation.Play("Stun").totalTime;
   }
   IEnumerator StopAfterTime(float time, string animationName) {
     yield return new WaitForSeconds(time);

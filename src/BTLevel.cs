@@ -134,7 +134,7 @@ public class BTLevel : Level
 
         // Ratio as a percentage, e.g. 3 of 4 stars gives 75 and two stars. A TotalStarsToCollect
         // of zero divides by zero in floats rather than throwing.
-        float value = ((float)starsCollected / (float)TotalStarsToCollect);
+        float value = ((float)starsCollected / TotalStarsToCollect);
         value *= 100;
         // Three stars need every star; exact equality works because n/n is exactly 1 in floats.
         if (value == 100)

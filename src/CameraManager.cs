@@ -37,7 +37,7 @@ public class CameraManager : MonoBehaviour {
   void SetTarget() {
     GameObject target = null;
     foreach (string ballString in DataCentre.Balls) {
-      target = GameObject.FindGameObjectWithTag(ballString) as GameObject;
+      target = GameObject.FindGameObjectWithTag(ballString);
       if (target != null) {
         ProCamera.AddCameraTarget(target.transform, 1, 1, 0, new Vector2(5, 0));  
         break;

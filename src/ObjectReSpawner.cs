@@ -15,7 +15,7 @@ public class ObjectReSpawner : MonoBehaviour
     {
         if (ObjectToSpawn != null)
         {
-            spawnedObject = Instantiate(ObjectToSpawn, transform.position, transform.rotation) as GameObject;
+            spawnedObject = Instantiate(ObjectToSpawn, transform.position, transform.rotation);
         }
         Singleton<GameManager>.Instance.EventsController.Subscribe(EnumUtil.EventTye.Game, "LevelRevive", OnLevelRevive);
     }
@@ -34,7 +34,7 @@ public class ObjectReSpawner : MonoBehaviour
     {
         if (ObjectToSpawn != null)
         {
-            spawnedObject = Instantiate(ObjectToSpawn, transform.position, transform.rotation) as GameObject;
+            spawnedObject = Instantiate(ObjectToSpawn, transform.position, transform.rotation);
         }
     }
 
@@ -44,7 +44,7 @@ public class ObjectReSpawner : MonoBehaviour
         {
             // Destroying the old copy first keeps at most one copy alive.
             Destroy(spawnedObject);
-            spawnedObject = Instantiate(ObjectToSpawn, transform.position, transform.rotation) as GameObject;
+            spawnedObject = Instantiate(ObjectToSpawn, transform.position, transform.rotation);
         }
     }
 }
